@@ -1,0 +1,22 @@
+/*
+ * Serialised team record with a name, colour and score. The name is returned upper-cased, and the
+ * score starts at zero and rises by one per IncrementScore call.
+ */
+using UnityEngine;
+
+namespace TELROLIX.Rules
+{
+    [System.Serializable]
+    public partial class Team
+    {
+        [SerializeField]
+        protected string m_TeamName;
+        int m_Score;
+
+        public Color teamColor { get { return m_TeamColor; } }
+        public string teamName { get { return m_TeamName.ToUpperInvariant(); } }
+        public int score { get { return m_Score; } }
+
+        public void IncrementScore() { m_Score++; }
+    }
+}
