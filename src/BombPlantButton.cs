@@ -68,7 +68,7 @@ public class BombPlantButton : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
             RoboTriggerController.instance.bombPlanted = true;
             RoboTriggerController.instance.bombPlantButton.interactable = false;
-            canPlant = false;
+            canPlant = planting = false;
 
             plantText.text = string.Empty;
 

@@ -7,6 +7,7 @@ public partial class DropPodController : MonoBehaviour {
 	public AudioSource audioPickUp;
 	public Image ring1, ring2, ring3;
 	float effectTime = 0.33f;
+	Color[] dropPodColors, DropPodEmissionColors;
 
 	public DropPodController () {
 		dropPodColors = new Color[] {

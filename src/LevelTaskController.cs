@@ -206,6 +206,8 @@ public class LevelTaskController : MonoBehaviour
 	
 	public void OnClickSubLevel()
 	{
+		SaveManager.Instance.state.careerRoboSelected = roboMainLevelSelected;
+		SaveManager.Instance.state.careerRoboLevSelected = subLevelSelected;
 		MiddleBarInfo();
 		TaskInfo();
 		LevelBonusStatus();

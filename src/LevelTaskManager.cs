@@ -3,24 +3,8 @@ using System.Collections;
 using System;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using EZ_Pooling;
-using UnityEngine.Purchasing;
 using UnityEngine.Advertisements;
 
-public enum Task
-{
-    nothing = 0,
-    collectAllDropPods = 1,
-    destroyAllTurrets = 2,
-    killAllRobosAndWin = 3, 
-    explodeBombAtEnemyBase = 4,
-    winWithin180Secs = 5,
-    winWithHalfHealthRemaining = 6,
-    winWithoutBaseDefender = 7,
-    winWithoutIncreasingPlayerSpeed = 8,
-    winWithSameLevelRobo = 9,
-    winWithLowLevelRobo = 10
-}
 [RequireComponent(typeof(GoogleAdLev))]
 [RequireComponent(typeof(UnityAdsLev))]
 public class LevelTaskManager : MonoBehaviour
@@ -199,7 +183,7 @@ public class LevelTaskManager : MonoBehaviour
 
     void WinWithin180Secs()
     {
-        if (RoboGameManager.instance.CompletedLevel() && !taskCompleted[5])
+        if (RoboGameManager.instance.CompletedLevel() && timer < 180 && !taskCompleted[5])
         {
             taskMsg = "Win Within 180 Secs";
             taskCompleted[5] = true;

@@ -24,11 +24,11 @@ public class NetworkLobbyHook : Prototype.NetworkLobby.LobbyHook {
         var networkShooter = gamePlayer.GetComponent<NetworkShooter>();
 
         // Send data from LobbyPlayer to NetworkShooter
-        networkShooter.NetworkplayerName = lobby.playerName;
-        networkShooter.Networkcolor = lobby.playerColor;
-        networkShooter.NetworkroboSelectedIndex = lobby.roboIndex;
-        networkShooter.Networkfirerate = lobby.firerate;
-        networkShooter.Networkdamage = lobby.damage;
-        networkShooter.Networkhealth = lobby.health;
+        networkShooter.playerName = lobby.playerName;
+        networkShooter.color = lobby.playerColor;
+        networkShooter.roboSelectedIndex = lobby.roboIndex;
+        networkShooter.firerate = lobby.firerate;
+        networkShooter.damage = lobby.damage;
+        networkShooter.health = lobby.health;
     }
 }

@@ -34,6 +34,7 @@ public class OneHourGiftTimer : MonoBehaviour {
 	public void OnClickGiftTimer () {
 		giftHourTimer = (ulong)DateTime.Now.Ticks;
 		giftHourReady = false;
+		secsLeft = secsToWait;
 	}
 
 	void GiftTimer () {

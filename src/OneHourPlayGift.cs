@@ -17,6 +17,7 @@ public class OneHourPlayGift : MonoBehaviour {
 		comeBackGiftScript = GetComponent<ComeBackGift> ();
 		giftRewardMsgScript = GetComponent<GiftRewardMessage> ();
 		hourGiftButton.interactable = false;
+		OneHourGiftTimer.instance.giftHourReady = false;
 	}
 
 	void Update () {

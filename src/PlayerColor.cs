@@ -23,6 +23,7 @@ public partial class PlayerColor : MonoBehaviour
         };
     }
 
+    Color[] roboColors;
     int colorIndex;
     SaveState state;
 

@@ -11,6 +11,7 @@ using UnityEngine.Networking;
 public partial class PlayerMovementNet : NetworkBehaviour
 {
     public Vector3 MoveVector { get; set; }
+    Vector3 leftJoystickInput, rightJoystickInput, dir;
     public LeftJoystick leftJoystick; // Reference to the left joystick (which moves player)
     public RightJoystick rightJoystick; // Reference to the right joystick
     private Rigidbody rigidBody; // The player's rigidbody

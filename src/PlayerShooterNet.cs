@@ -290,7 +290,7 @@ public class PlayerShooterNet : NetworkBehaviour
 
 		//the server player and the local player becomes target and source. Or A and B
 		//damage and source come from this player's own server-side state
-		player.CallRpcTakeDamage(damagePerShot, transform.name);
+		player.RpcTakeDamage(damagePerShot, transform.name);
 
 
 	}

@@ -17,7 +17,7 @@ public class RoboBase : MonoBehaviour
 			else roboTriggerControllerInstance.bombPlantButton.interactable = false;
 
 			if (RoboGameManager.instance.aiBombPlanted && roboBaseA == true )
-				roboTriggerControllerInstance.bombDefuseButton.interactable = true;									
+				roboTriggerControllerInstance.bombDefuseButton.interactable = BombDiffuseButton.instance.canDefuse = true;									
 			else roboTriggerControllerInstance.bombDefuseButton.interactable = false;
 		}
 	}

@@ -18,6 +18,7 @@ public partial class RoboController : MonoBehaviour {
 	public GameObject gunEnd;
 	ParticleSystem particles; 	
 	float timer; 
+	Vector3 leftJoystickInput, rightJoystickInput;
 
 	[HideInInspector]public float damagePerShot = 10f;
 	[HideInInspector]public float timeBetweenBullets = 0.3f;

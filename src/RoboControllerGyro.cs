@@ -12,6 +12,7 @@ public partial class RoboControllerGyro : MonoBehaviour
     private Rigidbody rigidBody;
 
     public Transform camTransform;
+    Vector3 dir;
 
 
     private void Awake()

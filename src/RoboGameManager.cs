@@ -355,6 +355,7 @@ public class RoboGameManager : MonoBehaviour
 				aiBombCollected = false;
 				aiBombPlanted = false;
 
+				DisableBomb ();
 				ResetBombSpawn();
 			}
 

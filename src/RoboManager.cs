@@ -12,6 +12,7 @@ public partial class RoboManager
 	[HideInInspector] public GameObject roboInstance;     
 	[HideInInspector] public int wins;
 	[HideInInspector]public List<Transform> wayPointList;
+	[HideInInspector] public Color playerRoboColor;
 	Color[] roboColors = {
 		new Color (1, 0, 0),
 		new Color (.6f, .6f, .6f),

@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 public partial class VirtualJoystickG : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerUpHandler   {
 	public Image bgImage;
 	public Image joystickImage;
+	Vector3 inputVector;
 
 	public virtual void OnDrag (PointerEventData ped) {
 		Vector2 pos;

@@ -11,6 +11,8 @@ namespace TELROLIX.Rules
     {
         [SerializeField]
         protected string m_TeamName;
+        [SerializeField]
+        protected Color m_TeamColor;
         int m_Score;
 
         public Color teamColor { get { return m_TeamColor; } }

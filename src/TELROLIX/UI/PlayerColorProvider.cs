@@ -12,6 +12,7 @@ namespace TELROLIX.UI
     public partial class PlayerColorProvider : IColorProvider
     {
         List<int> m_ColorsInUse;
+        Color[] m_Colors;
 
         public PlayerColorProvider()
         {

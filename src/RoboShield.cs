@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RoboShield : MonoBehaviour 
+{
+	public bool shielded;
+}
