@@ -388,7 +388,7 @@ public class OnlineTests
         Assert.False(panel.activeSelf);
     }
 
-    // Damage rules: a hit reaching zero kills once, the dead ignore hits, a kill from no registered
+    // Damage rules: the health bar follows the hits, a hit reaching zero kills once, the dead ignore hits, a kill from no registered
     // player counts only the death, and the local player's death shows the scoreboard and scene
     // camera until the respawn at full health.
     [Fact]
@@ -399,7 +399,9 @@ public class OnlineTests
         Host.Run(3.1f);
 
         me.net.RpcTakeDamage(95, him.net.name);
+        Host.Frame();
         Assert.False(me.net.isDead);
+        Assert.Equal(5f, me.net.slider.value);
         me.net.RpcTakeDamage(10, him.net.name);
         me.net.RpcTakeDamage(10, him.net.name);
         Assert.True(me.net.isDead);

@@ -1,6 +1,7 @@
 // Stand-in for the engine's UnityEngine.Networking attributes (SyncVar, Command, ClientRpc,
 // Client). They only mark members: with one process playing host, a marked method is a plain call
-// and a SyncVar a plain field.
+// and a SyncVar a plain field
+// whose hook NetworkBehaviour runs when the value changes.
 using System;
 
 namespace UnityEngine.Networking
