@@ -28,7 +28,7 @@ public static class Program
             Console.WriteLine("  tickets     " + menu.multiplayerTicketsText.text);
             Console.WriteLine("  blueprints  " + menu.BluePrintText.text);
             Console.WriteLine("  rank badge  " + (menu.multiRankImage.sprite ? menu.multiRankImage.sprite.name : "-"));
-            Console.Write("  GS tasks    ");
+            Console.Write("  GS tasks    ");  // the top-down level's five, then the gyro level's
             foreach (Transform icon in GameObject.FindObjectOfType<GSTaskController>().transform)
                 Console.Write((icon.GetComponent<Image>().sprite ? icon.GetComponent<Image>().sprite.name : "-") + " ");
             Console.WriteLine();
@@ -60,12 +60,11 @@ public static class Program
 
         GSTaskController tasks = new GameObject("GSTasks").AddComponent<GSTaskController>();
         Image[] td = new Image[5], gyro = new Image[5];
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 10; i++)
         {
-            td[i] = new GameObject("TD task " + i).AddComponent<Image>();
-            gyro[i] = new GameObject("Gyro task " + i).AddComponent<Image>();
-            td[i].transform.SetParent(tasks.transform);
-            gyro[i].transform.SetParent(tasks.transform);
+            Image icon = new GameObject("GS task " + i).AddComponent<Image>();
+            icon.transform.SetParent(tasks.transform);
+            if (i < 5) td[i] = icon; else gyro[i - 5] = icon;
         }
         Set(tasks, "taskIcons", new[] { Named(new Sprite(), "todo"), Named(new Sprite(), "done") });
         Set(tasks, "tdTaskStatusImage", td);
