@@ -41,7 +41,6 @@ namespace UnityEngine
 
 		public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
 		public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
 
 		public void SetColor(string propertyName, Color value) { m_Colors[propertyName] = value; }
 		public Color GetColor(string propertyName)
@@ -130,11 +129,6 @@ namespace UnityEngine
 			Vector3[] positions = (Vector3[])m_Positions.Clone();
 			positions[index] = position;
 			m_Positions = positions;
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return m_Positions[index];
 		}
 	}
 
