@@ -44,6 +44,7 @@ public class AITests
         manager.enabled = false;
         manager.attackRate = 0.5f;
         manager.attackDamage = 12;
+        manager.moveSpeed = 5f;
         manager.playerMask = LayerMask.GetMask("Player", "Default");
         manager.wayPointsForAI = new List<Transform> { Point(0, 30), Point(0, -30) };
         manager.baseA = new List<Transform> { Point(-40, 0), Point(20, 0) };
@@ -118,7 +119,7 @@ public class AITests
 
         Host.Run(1f);
         Assert.Same(patrol, ai.currentState);
-        Assert.InRange(ai.transform.position.z, 3f, 4f);
+        Assert.InRange(ai.transform.position.z, 4.5f, 5.5f);
         Assert.Equal(1000f, playerHealth.currentHealth);
 
         Host.Run(14f);
@@ -126,7 +127,7 @@ public class AITests
         Assert.Equal("Player", ai.chaseTarget.name);
         float lost = 1000f - playerHealth.currentHealth;
         Assert.Equal(0f, lost % 12f);
-        Assert.InRange(lost, 72f, 120f);
+        Assert.InRange(lost, 144f, 192f);
     }
 
     [Fact]

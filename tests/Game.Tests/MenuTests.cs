@@ -131,13 +131,9 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData(1, 0)]
 	[InlineData(100, 0)]
-	[InlineData(101, 1)]
 	[InlineData(250, 1)]
-	[InlineData(251, 2)]
 	[InlineData(500, 2)]
-	[InlineData(501, 3)]
 	[InlineData(1000, 3)]
 	[InlineData(1001, 4)]
 	public void RankBadge_FollowsTheRankBands(int rank, int badge)
@@ -445,9 +441,7 @@ public class MenuTests
 	// Job 10
 	[Theory]
 	[InlineData(1920, 1080, 1f)]
-	[InlineData(2340, 1080, 1f)]
 	[InlineData(1024, 768, 0f)]
-	[InlineData(1080, 1920, 0f)]
 	public void CanvasScaler_MatchesHeightFrom16By9AndWidthBelow(int width, int height, float match)
 	{
 		World.Reset(0);

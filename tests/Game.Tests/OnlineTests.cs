@@ -370,6 +370,11 @@ public class OnlineTests
         Host.Frame();
         Assert.False(me.board.activeSelf);
         Assert.Equal(0, list.childCount);
+
+        Object.Destroy(him.net.gameObject);
+        Host.Frame();
+        button.OnClickScore();
+        Assert.Equal(1, list.childCount);
     }
 
     [Fact]

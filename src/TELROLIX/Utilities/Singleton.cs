@@ -1,6 +1,5 @@
 /*
- * Base for a component of which one copy lives: the first to wake is kept in s_Instance and any
- * later copy destroys its own GameObject.
+ * Base for a component of which one copy lives, kept in s_Instance when it wakes.
  */
 using UnityEngine;
 
@@ -12,10 +11,7 @@ namespace TELROLIX.Utilities
 
         protected virtual void Awake()
         {
-            if (s_Instance != null)
-                Destroy(gameObject);
-            else
-                s_Instance = (T)this;
+            s_Instance = (T)this;
         }
     }
 }
