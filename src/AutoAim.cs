@@ -63,9 +63,9 @@ public class AutoAim : MonoBehaviour
         {
             aimPan.LookAt(myTarget);
             aimPan.eulerAngles = new Vector3(0, aimPan.eulerAngles.y, 0);
-            if(aimPan.eulerAngles.y - pivotPan.eulerAngles.y >= -25)
+            if(Mathf.DeltaAngle(pivotPan.eulerAngles.y, aimPan.eulerAngles.y) >= -25)
             {
-                if(aimPan.eulerAngles.y - pivotPan.eulerAngles.y <= 25)
+                if(Mathf.DeltaAngle(pivotPan.eulerAngles.y, aimPan.eulerAngles.y) <= 25)
                 {
                     pivotPan.rotation = Quaternion.Lerp(pivotPan.rotation, aimPan.rotation, Time.deltaTime * turnSpeed);
                 }

@@ -523,8 +523,8 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // AutoAim turns its pivot toward the nearest robot at its height, within 25 degrees; a bullet goes
-    // away on touching the Shootable layer only.
+    // AutoAim turns its pivot toward the nearest robot at its height, within 25 degrees either way,
+    // across north too; a bullet goes away on touching the Shootable layer only.
     [Fact]
     public void AutoAimTurnsTowardARoboAtItsHeightAndBulletsStopOnShootables()
     {
@@ -540,6 +540,13 @@ public class LevelTests
         Host.Run(0.5f);
         Assert.Same(robo.transform, aim.myTarget);
         Assert.Equal(Mathf.Atan2(2, 8) * Mathf.Rad2Deg, aim.pivotPan.eulerAngles.y, 1);
+        // facing 0 degrees, a robot 14 degrees to the left stands at 346
+        robo.transform.position += Vector3.right * 100;
+        aim.pivotPan.rotation = Quaternion.identity;
+        GameObject left = Box(At("Left", -2, 8, "RoboAI"));
+        Host.Run(0.5f);
+        Assert.Same(left.transform, aim.myTarget);
+        Assert.Equal(360 - Mathf.Atan2(2, 8) * Mathf.Rad2Deg, aim.pivotPan.eulerAngles.y, 1);
 
         GameObject bullet = At("Bullet", 20, 0);
         Trigger(bullet, 0.2f);
