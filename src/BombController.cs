@@ -92,7 +92,7 @@ public class BombController : MonoBehaviour {
 			playerController.canPlant = true;
 			StartCoroutine (BombPickUp ()); 
 		} 
-		if (other.CompareTag ("RoboAI")) {
+		if (other.CompareTag ("RoboAI") || other.CompareTag ("RoboAIGS")) {
 			RoboStateController aiState = other.GetComponent<RoboStateController> ();
 			if (!RoboTriggerController.instance.bombPlanted &&
 				!RoboGameManager.instance.aiBombPlanted) {

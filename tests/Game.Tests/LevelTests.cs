@@ -634,6 +634,16 @@ public class LevelTests
         Assert.Equal("Ready!", Message);
         Host.Run(2f);
 
+        // the level's robot walks onto the bomb, carries it to base A and plants it there
+        RoboStateController ai = AIs()[0].GetComponent<RoboStateController>();
+        ai.currentState = ScriptableObject.CreateInstance<RoboAIState>();
+        ai.currentState.actions = new RoboAIAction[] { ScriptableObject.CreateInstance<RoboAIPlantBombAction>() };
+        ai.currentState.transitions = new RoboAITransition[0];
+        ai.navMeshAgent.stoppingDistance = 2.5f;
+        ai.transform.position = new Vector3(0, 0, 20);
+        Host.Run(13f);
+        Assert.True(game.aiBombPlanted);
+
         foreach (TurretHealth turret in turrets) turret.Damage(100);
         foreach (GameObject pod in pods) { player.transform.position = pod.transform.position; Host.Run(0.1f); }
         AIs()[0].TakeDamage(100);
@@ -642,7 +652,6 @@ public class LevelTests
         Assert.Equal("Kill All Robos", tasks.taskText.text);
         Assert.Equal(0b01101, save.state.GSTDTaskCompleted);
 
-        AIPlants();
         player.transform.position = baseA.position;
         Host.Frame();
         BombDiffuseButton.instance.OnPointerDown(null);
