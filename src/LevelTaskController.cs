@@ -213,6 +213,19 @@ public class LevelTaskController : MonoBehaviour
 		LevelBonusStatus();
 	}
 	
+	public void OnClickRobo(int robo)
+	{
+		roboMainLevelSelected = robo;
+		SaveManager.Instance.state.careerRoboSelected = robo;
+		SetLevelStars.instance.LevelStatus();
+	}
+	
+	public void OnClickLevel(int level)
+	{
+		subLevelSelected = level;
+		OnClickSubLevel();
+	}
+	
 	private void LevelBonusStatus()
 	{
 		if (SaveManager.Instance.IsLevelBonusUnlocked(0))

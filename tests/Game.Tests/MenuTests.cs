@@ -287,19 +287,19 @@ public class MenuTests
 		Assert.Equal(8, SaveManager.Instance.state.stars);
 		Assert.Equal("8", SetPlayerValues.instance.starsText.text);
 
-		screen.roboMainLevelSelected = 1;
-		screen.subLevelSelected = 6;
-		screen.OnClickSubLevel();
+		screen.OnClickRobo(12);
+		Assert.Equal("*****", Lit(levelStars.data.level[11].stars));
+		screen.OnClickRobo(1);
+		Assert.Equal("***..", Lit(levelStars.data.level[5].stars));
+		Assert.Equal(".....", Lit(levelStars.data.level[11].stars));
+		Assert.Equal(".....", Lit(levelStars.data.level[0].stars));
+		screen.OnClickLevel(6);
 		Assert.Equal(new[] { "Robo C09", "Top Down Mode", "Robo C09: Level 6", "Destroy All Turrets", "Win Within 180s" },
 			new[] { screen.playerRoboText, screen.modeText, screen.levelText, screen.task1Text, screen.task2Text }.Select(t => t.text));
 		Assert.Equal("**.*.", Lit(screen.stars));
 		Assert.Same(screen.taskStatusIcon[1], screen.task1StatusImage.sprite);
 		Assert.Same(screen.taskStatusIcon[0], screen.task2StatusImage.sprite);
 		Assert.Same(screen.taskStatusIcon[0], screen.winAllRoundsStatusImage.sprite);
-
-		levelStars.LevelStatus();
-		Assert.Equal("***..", Lit(levelStars.data.level[5].stars));
-		Assert.Equal(".....", Lit(levelStars.data.level[0].stars));
 
 		Text missiles = null;
 		Host.SceneBuilder = i => { if (i == 9) missiles = F<Text>(Make<LaunchMissile>(), "countText"); };
