@@ -70,6 +70,7 @@ public partial class DropPodController : MonoBehaviour {
 
 	private void OnTriggerEnter (Collider other) {
 		if (other.CompareTag ("Player")) {
+			GetComponent<Collider> ().enabled = false;
 			StartCoroutine (DropPodPickUp ());
 		} 
 		if (other.CompareTag ("RoboAI")) {

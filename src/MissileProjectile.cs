@@ -24,8 +24,8 @@ public class MissileProjectile : MonoBehaviour
 
     void ProjectileFollow()
     {
-        transform.Translate(Vector3.forward * Time.fixedDeltaTime * speed);
-        dist = dist + (Time.fixedDeltaTime * speed);
+        transform.Translate(Vector3.forward * Time.deltaTime * speed);
+        dist = dist + (Time.deltaTime * speed);
         if (dist >= 60f)
         {
             Explode();
@@ -34,7 +34,7 @@ public class MissileProjectile : MonoBehaviour
         if (myTarget)
         {
             var rotation = Quaternion.LookRotation(myTarget.position - transform.position);
-            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.fixedDeltaTime * 3);
+            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 3);
         }
     }
 

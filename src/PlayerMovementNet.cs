@@ -127,8 +127,8 @@ public partial class PlayerMovementNet : NetworkBehaviour
     }
     void Move()
     {
-        // Translate without a Space argument moves in the transform's local space.
-        rigidBody.transform.Translate(MoveVector * moveSpeed * Time.deltaTime);
+        // MoveVector is already turned into the camera's world frame, so it moves in world space.
+        rigidBody.transform.Translate(MoveVector * moveSpeed * Time.deltaTime, Space.World);
     }
     Vector3 PoolInput()
     {

@@ -41,7 +41,7 @@ public partial class RoboControllerGyro : MonoBehaviour
 
     private void Move()
     {
-        rigidBody.transform.Translate(MoveVector * moveSpeed * Time.fixedDeltaTime);
+        rigidBody.transform.Translate(MoveVector * moveSpeed * Time.deltaTime, Space.World);
     }
 
     private Vector3 PoolInput()

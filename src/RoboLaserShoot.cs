@@ -49,6 +49,7 @@ public class RoboLaserShoot : MonoBehaviour
         
         shootRay.origin = transform.position;
         shootRay.direction = transform.forward;
+        float hitRange = range;
         
         if (Physics.Raycast (shootRay, out shootHit, range, shootableMask))
         {
@@ -60,9 +61,10 @@ public class RoboLaserShoot : MonoBehaviour
 			
 			gunLine.SetPosition (1, shootHit.point);
 			ObjectsPooler.instance.InstantiateAndDeactivatePooledObject("Spark", shootHit.point, Quaternion.FromToRotation (Vector3.forward, shootHit.normal), 1f);
+			hitRange = shootHit.distance;
 		}
 		
-		if (Physics.Raycast(shootRay, out shootHit, range, roboMask))
+		if (Physics.Raycast(shootRay, out shootHit, hitRange, roboMask))
 		{
 			RoboHealth health = shootHit.collider.GetComponent<RoboHealth>();
 			if (health != null)
@@ -76,7 +78,7 @@ public class RoboLaserShoot : MonoBehaviour
            
         else
 		{
-			gunLine.SetPosition (1, shootRay.origin + shootRay.direction * range);
+			gunLine.SetPosition (1, shootRay.origin + shootRay.direction * hitRange);
 		}
 		
 	}

@@ -128,6 +128,15 @@ public class AITests
         float lost = 1000f - playerHealth.currentHealth;
         Assert.Equal(0f, lost % 12f);
         Assert.InRange(lost, 144f, 192f);
+
+        // a shootable wall between the gun and the player takes the shot
+        Transform gun = ai.laserShoot.transform;
+        GameObject wall = new GameObject("Wall") { layer = LayerMask.NameToLayer("Shootable") };
+        wall.transform.position = gun.position + gun.forward * 0.8f;
+        wall.AddComponent<BoxCollider>().size = new Vector3(2, 2, 0.2f);
+        float health = playerHealth.currentHealth;
+        ai.laserShoot.Shoot();
+        Assert.Equal(health, playerHealth.currentHealth);
     }
 
     [Fact]

@@ -340,7 +340,12 @@ public class LevelTests
 
         robo.joystick.OnPointerDown(Touch(robo.joystick, -50, 100));
         Host.Run(1f);
-        Assert.InRange(robo.transform.position.x, 7f, 7.3f);
+        Assert.InRange(robo.transform.position.x, 5.9f, 6.1f);
+        Assert.InRange(robo.transform.position.z, -0.2f, 0.2f);
+        // turned as a rotated spawn point leaves it, it still goes where the camera looks
+        robo.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Host.Run(1f);
+        Assert.InRange(robo.transform.position.x, 11.9f, 12.1f);
         Assert.InRange(robo.transform.position.z, -0.2f, 0.2f);
         Assert.Equal("", errors.ToString());
     }
@@ -470,6 +475,13 @@ public class LevelTests
         Assert.False(target.gameObject.activeSelf);
         Assert.Equal(1, GSTaskManager.instance.robosKilled);
         Assert.Equal("4", Text(launch, "countText"));
+        // with nothing in range a missile flies its 60 units at 10 a second
+        launch.OnClickFire();
+        MissileProjectile flying = UnityEngine.Object.FindObjectOfType<MissileProjectile>();
+        Host.Run(5.9f);
+        Assert.True(flying.gameObject.activeSelf);
+        Host.Run(0.2f);
+        Assert.False(flying.gameObject.activeSelf);
 
         lay.OnClickLayMine();
         Assert.Equal("14", Text(lay, "countText"));
@@ -602,6 +614,10 @@ public class LevelTests
         Assert.NotEqual(Quaternion.identity, spinner.transform.rotation);
         Assert.False(loading.activeSelf);
 
+        player.transform.position = pod.transform.position;
+        Host.Run(0.2f);
+        player.transform.position = Vector3.zero;
+        Host.Run(0.2f);
         player.transform.position = pod.transform.position;
         Host.Run(1f);
         Assert.Equal(1, GSTaskManager.instance.dropPodsCollected);

@@ -457,5 +457,10 @@ public class OnlineTests
         Host.SetAxis("Horizontal", 1);
         Host.Run(1);
         Assert.InRange(me.net.transform.position.x, 5.8f, 6.2f);
+        // respawned turned, it still moves to the camera's right
+        me.net.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Host.Run(1);
+        Assert.InRange(me.net.transform.position.x, 5.8f, 6.2f);
+        Assert.InRange(me.net.transform.position.z, -6.2f, -5.8f);
     }
 }
