@@ -56,7 +56,7 @@ public class BombController : MonoBehaviour {
 				RoboGameManager.instance.aiBombDiffused = true;
 			}
 			if (timeRemaining <= 0f) {
-				if (!RoboTriggerController.instance.bombDefused || !RoboGameManager.instance.aiBombDiffused) {
+				if (!RoboTriggerController.instance.bombDefused && !RoboGameManager.instance.aiBombDiffused) {
 					RoboGameManager.instance.bombExploded = true;
 					ObjectsPooler.instance.InstantiateAndDeactivatePooledObject 
 					("Explosion", transform.position, Quaternion.identity, 1);
@@ -68,7 +68,7 @@ public class BombController : MonoBehaviour {
 		}
 
 		if (RoboTriggerController.instance.bombDefused || RoboGameManager.instance.aiBombDiffused) {
-			StartCoroutine (OnBombDiffuse ());
+			RoboGameManager.instance.StartCoroutine (OnBombDiffuse ());
 		}
 	}
 

@@ -20,7 +20,7 @@ public class DisableEffects : MonoBehaviour
     void Update()
     {
         // While the line stays visible, a new timer starts every frame; the first one to finish
-        // hides it.
+        // hides it and stops the others.
         if (gunLine.enabled)
         {
             // After a little bit: Disable the gun effect
@@ -33,5 +33,6 @@ public class DisableEffects : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
         gunLine.enabled = false;
+        StopAllCoroutines();
     }
 }

@@ -247,7 +247,7 @@ public class GSTaskManager : MonoBehaviour
     #region INCOMPLETE_TASK_COROUTINE
     IEnumerator IncompleteTaskMessage()
     {
-        taskIncomplete.SetActive(true);
+        taskIncomplete.SetActive(!(destroyAllTurrets && defuseBomb && killAllRobos && collectDropPod && plantBomb));
         if (!destroyAllTurrets)
         {
             taskText.text = "Destroy All Turrets";

@@ -26,6 +26,7 @@ public class GiftRewardMessage : MonoBehaviour {
 	}
 
 	public void OnClickNext () {
+		StopAllCoroutines ();
 		for (int i = 0; i < sparkMover.Length; i++) {
 			sparkMover [i].SetActive (false);
 		}

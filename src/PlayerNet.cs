@@ -182,6 +182,7 @@ public class PlayerNet : NetworkBehaviour
 
     void SetMaxHealth(float maxHealth)
     {
+        this.maxHealth = maxHealth;
         slider.maxValue = maxHealth;
         // Setting a new maximum also refills health, which in turn runs SetHealthUI through its
         // own hook on synced copies.

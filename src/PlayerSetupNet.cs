@@ -1,8 +1,8 @@
 /*
  * Prepares each player object as it spawns. Remote copies have their listed components turned off
- * and are moved onto the layer that shots can hit, while the local copy starts PlayerNet's setup.
- * Every client registers the player under its network id when it starts, sends the saved player
- * name to the server, and unregisters the player when the object is disabled.
+ * and are moved onto the layer that shots can hit, while the local copy starts PlayerNet's setup and
+ * sends the saved player name to the server. Every client registers the player under its network
+ * id when it starts, and unregisters the player when the object is disabled.
  */
 using UnityEngine;
 using UnityEngine.Networking;
@@ -26,9 +26,8 @@ public class PlayerSetupNet : NetworkBehaviour
         else
         {
             GetComponent<PlayerNet>().Setup();
+            CmdSetPlayerName(transform.name, SaveManager.Instance.state.playerName);
         }
-
-        CmdSetPlayerName(transform.name, SaveManager.Instance.state.playerName);
     }
 
     [Command]

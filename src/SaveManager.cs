@@ -39,7 +39,7 @@ public class SaveManager : MonoBehaviour
 	private void Update()
 	{
         // Pressing R deletes the stored keys and, on scene 0, redraws the menu from the in-memory
-        // state, which ResetSave does not alter.
+        // state, which ResetSave sets back to a new SaveState.
         if (Input.GetKeyDown(KeyCode.R))
         {
             ResetSave();
@@ -344,10 +344,11 @@ public class SaveManager : MonoBehaviour
 
     private void ResetSave()
     {
-        // Only the stored keys are removed, and the state in memory stays as it was until the next
-        // Load replaces it.
+        // The stored keys are removed and the state in memory starts again as a new SaveState, so
+        // a later save cannot write the old progress back.
         PlayerPrefs.DeleteKey("system");
         PlayerPrefs.DeleteKey("LastGiftClaim");
+        state = new SaveState();
     }
 
     public void UpdateStats()

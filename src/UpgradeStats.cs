@@ -127,9 +127,9 @@ public class UpgradeStats : MonoBehaviour
     void SetStatsFirerateLevel5()
     {
         currentFireRateText.text = string.Empty;
-        // The fill is the inverse of the interval, so a shorter interval fills more; for example,
-        // 0.025 / 0.05 gives 0.5.
-        currentFireRateSlider.value = 0.025f / currentFireRate;
+        // The fill is the inverse of the interval, on the same scale as the other levels, so a
+        // shorter interval fills more; for example, 0.14 / 0.2 gives 0.7.
+        currentFireRateSlider.value = 0.14f / currentFireRate;
         newFireRateText.text = currentFireRate.ToString() + "s";
         newFireRateSlider.value = 0f;
         fireRateLevelText.text = "LVL " + fireRateLevel;

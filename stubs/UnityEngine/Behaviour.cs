@@ -47,6 +47,8 @@ namespace UnityEngine
 		{
 			if (routine != null && routine.owner == this) routine.Stop();
 		}
+
+		public void StopAllCoroutines() { Host.StopRoutines(this); }
 	}
 
 	public class ScriptableObject : Object
