@@ -1,5 +1,5 @@
-// Job 16: AI robots. A level on the engine stand-in: the round manager holding the AI settings (its
-// round loop, job 11, left off), a pool with the bomb and sparks, the player's robot, and an AI robot
+// AI robots. A level on the engine stand-in: the round manager holding the AI settings (its
+// round loop left off), a pool with the bomb and sparks, the player's robot, and an AI robot
 // built as its prefab holds it and set up through RoboManager.SetupAI, its states wired as the
 // scene's assets are (patrol -> chase on sight or sound, back to patrol when the target is gone).
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Job 29: the start sets the menu scene going and prints what the menu shows.
+// The start sets the menu scene going and prints what the menu shows.
 using System;
 using System.IO;
 using Xunit;

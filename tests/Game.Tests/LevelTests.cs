@@ -1,4 +1,4 @@
-// Jobs 11-15 and 17-22: the getting-started (scene 1 top-down, 2 gyro) and career (scene 3 on) levels on
+// The getting-started (scene 1 top-down, 2 gyro) and career (scene 3 on) levels on
 // the engine stand-in, built as a level scene holds them: the save manager and audio from the menu, the
 // pool, the robot selector with the player's and the AI robots' prefabs, the round manager and its UI, the
 // bases, the task manager. Frames run by the host; sticks and buttons are touched as a finger would.
@@ -227,7 +227,7 @@ public class LevelTests
         return Scene<TurretHealth>(Box(At("Turret", x, z, layer: "Shootable")), t => t.health = health);
     }
 
-    // What an AI robot does (job 16): takes the bomb, carries it to base A and plants it there.
+    // What an AI robot does: takes the bomb, carries it to base A and plants it there.
     void AIPlants()
     {
         BombController.instance.DisableBomb();
@@ -237,7 +237,7 @@ public class LevelTests
 
     string Message { get { return game.messageText.text; } }
 
-    // ---- job 11: the round loop ----
+    // ---- the round loop ----
 
     [Fact]
     public void CareerLevelPlaysThreeRoundsCountsWinsAndGoesBackToTheMenu()
@@ -281,7 +281,7 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // ---- job 12: top-down robot ----
+    // ---- top-down robot ----
 
     [Fact]
     public void TopDownRobotShootsWhatItFacesAtItsFireRateAndMovesWithTheLeftStick()
@@ -312,7 +312,7 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // ---- job 13: gyro robot ----
+    // ---- gyro robot ----
 
     [Fact]
     public void GyroRobotMovesAsTheCameraLooksShootsWhileTheButtonIsHeldAndTheViewFollowsTheGyro()
@@ -350,7 +350,7 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // ---- job 14: health ----
+    // ---- health ----
 
     [Fact]
     public void HealthTakesDamageUnlessShieldedAndADyingRoboDropsItsBombAndCountsAsKilled()
@@ -388,7 +388,7 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // ---- job 15: the bomb ----
+    // ---- the bomb ----
 
     [Fact]
     public void PlayerPlantsTheBombAtBaseBAndDefusesTheOnePlantedAtBaseAOrItExplodes()
@@ -443,7 +443,7 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // ---- job 17: weapons and hazards ----
+    // ---- weapons and hazards ----
 
     [Fact]
     public void MissilesFollowARoboInRangeAndAMineBlowsUpThreeSecondsAfterItIsArmedAndSteppedOn()
@@ -571,7 +571,7 @@ public class LevelTests
         Assert.True(bullet == null);
     }
 
-    // ---- job 18: pickups and effects ----
+    // ---- pickups and effects ----
 
     [Fact]
     public void DropPodsTakeTheMapsColourAndCountWhenCollectedTeleportsRotatorsAndEffectsWork()
@@ -634,7 +634,7 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // ---- job 19: getting-started tasks ----
+    // ---- getting-started tasks ----
 
     [Fact]
     public void GettingStartedTasksAreSavedAndPlantingTheBombEndsTheLevelCompleted()
@@ -712,7 +712,7 @@ public class LevelTests
         Assert.Equal(F<Sprite[]>(GSTaskManager.instance, "taskIcons")[0], F<Image[]>(GSTaskManager.instance, "taskStatusImage")[1].sprite);
     }
 
-    // ---- job 20: career tasks and earnings ----
+    // ---- career tasks and earnings ----
 
     static void Call(object o, string method, params object[] args)
     {
@@ -763,7 +763,7 @@ public class LevelTests
         Assert.Equal("", errors.ToString());
     }
 
-    // ---- job 21: object pools ----
+    // ---- object pools ----
 
     [Fact]
     public void PoolsHandOutFreeCopiesByNameReuseThemAndGrowOnlyWhereAllowed()
@@ -792,7 +792,7 @@ public class LevelTests
         Assert.Same(c, single.InstantiatePooledObject(Vector3.zero, Quaternion.identity));
     }
 
-    // ---- job 22: pause, resume and map ----
+    // ---- pause, resume and map ----
 
     [Fact]
     public void PauseStopsTimeResumeRestartsItAndTheMapCameraToggles()

@@ -1,4 +1,4 @@
-// Jobs 1-10: the menu (scene 0) and the saved progress on the engine stand-in, built as the menu scene
+// The menu (scene 0) and the saved progress on the engine stand-in, built as the menu scene
 // holds them (the save manager, audio, the menu's value and task displays, the upgrade, career and gift
 // panels), frames run by the host, buttons pressed by calling their handlers. A later "run" is a fresh
 // world that keeps the same PlayerPrefs folder.
@@ -57,7 +57,6 @@ public class MenuTests
 
 	static AudioClip Sfx() { return F<AudioSource>(AudioManager.instance, "sfx").clip; }
 
-	// Job 1
 	[Fact]
 	public void Progress_IsSavedReadBackInALaterRun_AndRDeletesTheStoredKeys()
 	{
@@ -103,7 +102,6 @@ public class MenuTests
 		Assert.Equal(0, save.state.multiplayerPoints);
 	}
 
-	// Job 2
 	[Fact]
 	public void Menu_ShowsTheStoredPlayerValuesAndGettingStartedTaskIcons()
 	{
@@ -144,7 +142,7 @@ public class MenuTests
 		Assert.Same(SetPlayerValues.instance.multiRankSprites[badge], SetPlayerValues.instance.multiRankImage.sprite);
 	}
 
-	// Job 3: a robot's tiers: fire rate 0.5/(l+1), damage 10+l, health 100+10l, level l costs 10l.
+	// A robot's tiers: fire rate 0.5/(l+1), damage 10+l, health 100+10l, level l costs 10l.
 	static CharacterSelection.RoboAsset Robo(float scale)
 	{
 		return new CharacterSelection.RoboAsset
@@ -227,7 +225,6 @@ public class MenuTests
 		Assert.Equal("LVL 5", F<Text>(upgrade, (stat == "FireRate" ? "fireRate" : stat.ToLower()) + "LevelText").text);
 	}
 
-	// Job 4
 	[Fact]
 	public void CareerMode_StartsOnTheSavedModeAndEachClickSwitchesAndSavesIt()
 	{
@@ -247,7 +244,6 @@ public class MenuTests
 		Assert.True(World.Add<SaveManager>().state.isTDCareerMode);
 	}
 
-	// Job 5
 	[Fact]
 	public void CareerRobots_UnlockWithEnoughStarsOnly()
 	{
@@ -266,7 +262,6 @@ public class MenuTests
 		Assert.True(F<GameObject>(shut, "lockedObj").activeSelf);
 	}
 
-	// Job 6
 	[Fact]
 	public void CareerLevelScreen_CountsStarsShowsTheLevelAndTheChosenLevelReachesPlay()
 	{
@@ -318,7 +313,6 @@ public class MenuTests
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 	}
 
-	// Job 7
 	static OneHourPlayGift GiftPanel()
 	{
 		GameObject panel = new GameObject("HourGift");
@@ -394,7 +388,6 @@ public class MenuTests
 		Assert.Equal("CLAIM!", F<Text>(gift, "giftHourInfoText").text);
 	}
 
-	// Job 8
 	[Fact]
 	public void Audio_PicksMusicByScene_AndPlaysEachEffectAtItsVolume()
 	{
@@ -424,7 +417,6 @@ public class MenuTests
 		}
 	}
 
-	// Job 9
 	[Theory]
 	[InlineData(0, true)]
 	[InlineData(4, false)]
@@ -438,7 +430,6 @@ public class MenuTests
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 	}
 
-	// Job 10
 	[Theory]
 	[InlineData(1920, 1080, 1f)]
 	[InlineData(1024, 768, 0f)]

@@ -1,4 +1,4 @@
-// Jobs 23-28: the online match on the UNet stand-in playing host in one process. Local and remote
+// The online match on the UNet stand-in playing host in one process. Local and remote
 // players are separate objects built as the player prefab holds them; a Command or ClientRpc is a
 // plain call, so what a remote client would send is set on its object by the test.
 using System.Collections.Generic;
