@@ -30,7 +30,7 @@ public class GSTaskController : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             tdTaskStatusImage[i].sprite = SaveManager.Instance.IsGSTDTaskCompleted(i) ? taskIcons[1] : taskIcons[0];
-            gyroTaskStatusImage[i].sprite = SaveManager.Instance.IsGSGyorTaskCompleted(i) ? taskIcons[1] : taskIcons[0];
+            gyroTaskStatusImage[i].sprite = SaveManager.Instance.IsGSGyroTaskCompleted(i) ? taskIcons[1] : taskIcons[0];
         }
     }
 }

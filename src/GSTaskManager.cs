@@ -211,7 +211,7 @@ public class GSTaskManager : MonoBehaviour
         {
             for (int i = 0; i < 5; i++)
             {
-                if (SaveManager.Instance.IsGSGyorTaskCompleted(i))
+                if (SaveManager.Instance.IsGSGyroTaskCompleted(i))
                 {
                     taskStatusImage[i].sprite = taskIcons[1];
                     count++;

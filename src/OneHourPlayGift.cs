@@ -39,9 +39,9 @@ public class OneHourPlayGift : MonoBehaviour {
 	private void GiftTimer () {
 		secsLeft = OneHourGiftTimer.instance.secsLeft;
 		string timer = string.Empty;
-		int minuts = ((int)secsLeft / 60);
+		int minutes = ((int)secsLeft / 60);
 		int secs = (int)(secsLeft % 60f);
-		timer = minuts.ToString ("00") + " : " + secs.ToString ("00");
+		timer = minutes.ToString ("00") + " : " + secs.ToString ("00");
 		if (secsLeft >= 0) {
 			OneHourGiftTimer.instance.giftHourReady = false;
 			hourGiftButton.image.color = new Color (0f, 0.54f, 1);

@@ -120,8 +120,8 @@ public partial class PlayerMovementNet : NetworkBehaviour
 
     void GyroMovement()
     {
-        // RotateWithView reads MoveVector, so PoolInput must store it first.
-        this.MoveVector = PoolInput();
+        // RotateWithView reads MoveVector, so PollInput must store it first.
+        this.MoveVector = PollInput();
         this.MoveVector = RotateWithView();
         Move();
     }
@@ -130,7 +130,7 @@ public partial class PlayerMovementNet : NetworkBehaviour
         // MoveVector is already turned into the camera's world frame, so it moves in world space.
         rigidBody.transform.Translate(MoveVector * moveSpeed * Time.deltaTime, Space.World);
     }
-    Vector3 PoolInput()
+    Vector3 PollInput()
     {
         dir = Vector3.zero;
         dir.x = joystick.Horizontal();

@@ -34,7 +34,7 @@ public partial class RoboControllerGyro : MonoBehaviour
 
     void Update()
     {
-        MoveVector = PoolInput();
+        MoveVector = PollInput();
         MoveVector = RotateWithView();
         Move();
     }
@@ -44,7 +44,7 @@ public partial class RoboControllerGyro : MonoBehaviour
         rigidBody.transform.Translate(MoveVector * moveSpeed * Time.deltaTime, Space.World);
     }
 
-    private Vector3 PoolInput()
+    private Vector3 PollInput()
     {
         dir = Vector3.zero;
 

@@ -116,7 +116,7 @@ public class SaveManager : MonoBehaviour
         state.GSTDTaskCompleted |= (1 << index);
     }
 
-    public bool IsGSGyorTaskCompleted(int index)
+    public bool IsGSGyroTaskCompleted(int index)
     {
         return (state.GSGyroTaskCompleted & (1 << index)) != 0;
     }
