@@ -277,8 +277,7 @@ public class GSTaskManager : MonoBehaviour
     #region END MESSAGE
     string EndMessage()
     {
-        string str = taskMsg;
-        return str;
+        return taskMsg;
     }
     #endregion
 }

@@ -459,8 +459,7 @@ public class LevelTaskManager : MonoBehaviour
 
     string EndMessage()
     {
-        string finalTaskMessageCheck = taskMsg;
-        return finalTaskMessageCheck;
+        return taskMsg;
     }
 
     public void SetTaskStatus()

@@ -7,11 +7,7 @@ using UnityEngine.Networking;
 using Prototype.NetworkLobby;
 
 // Listens to when the game scene loads and sends the appropriate values to the scripts on the players
-public class NetworkLobbyHook : Prototype.NetworkLobby.LobbyHook {
-    public NetworkLobbyHook()
-    {
-    }
-
+public class NetworkLobbyHook : LobbyHook {
     /// <summary>
     /// Both objects belong to the same player: lobbyPlayer supplies the values and gamePlayer
     /// receives them, so swapping the two arguments would look for each component on the wrong

@@ -18,7 +18,7 @@ public class ObjectPooler : MonoBehaviour
 
 		for (int i = 0; i < pooledAmount; i++) {
 			//create gameobject
-			GameObject pooledObject = Instantiate (pooledObjectPrefab) as GameObject;
+			GameObject pooledObject = Instantiate (pooledObjectPrefab);
 			//group with pooler
 			pooledObject.transform.SetParent (transform);
 			//deactivate pooled objects
@@ -65,7 +65,7 @@ public class ObjectPooler : MonoBehaviour
 		//if will grow is true and no inactive object is left, a new one is added to the pool
 		if (willGrow) {
 			//create gameobject
-			GameObject pooledObject = Instantiate (pooledObjectPrefab) as GameObject;
+			GameObject pooledObject = Instantiate (pooledObjectPrefab);
 			//group with pooler
 			pooledObject.transform.SetParent (transform);
 			//add to list for easy recall

@@ -40,6 +40,6 @@ public class OneHourGiftTimer : MonoBehaviour {
 	void GiftTimer () {
 		ulong _diff = ((ulong)DateTime.Now.Ticks - giftHourTimer);
 		ulong _secs = _diff / TimeSpan.TicksPerSecond;
-		secsLeft = secsToWait - (float)_secs;
+		secsLeft = secsToWait - _secs;
 	}
 }

@@ -160,7 +160,7 @@ public class PlayerNet : NetworkBehaviour
     public void Setup()
     {
         SetDefaults();
-        (this as PlayerNet).CalculatePoints();
+        CalculatePoints();
     }
 
     [ClientRpc]
@@ -232,12 +232,12 @@ public class PlayerNet : NetworkBehaviour
         {
             GameManagerNet.instance.onPlayerKilledCallback.Invoke(playerName, sourcePlayer.playerName);
             sourcePlayer.kills++;
-            (sourcePlayer as PlayerNet).CalculatePoints();
+            sourcePlayer.CalculatePoints();
         }
 
 
         deaths++;
-        (this as PlayerNet).CalculatePoints();
+        CalculatePoints();
 
         // Let the player know he's dead
         if(isLocalPlayer)

@@ -6,7 +6,7 @@
 using UnityEngine;
 
 // Decision to look for the player and ensure the player is in view and isn't obstructed by other things
-[CreateAssetMenuAttribute(menuName = "PluggableRoboAI/Decisions/Look")]
+[CreateAssetMenu(menuName = "PluggableRoboAI/Decisions/Look")]
 public class RoboAILookDecision : RoboAIDecision
 {
     public override bool Decide(RoboStateController controller)

@@ -301,13 +301,13 @@ public class RoboGameManager : MonoBehaviour
 
 	private void SpawnAllRobos()
 	{
-		roboManagers [0].roboInstance = Instantiate (roboPrefabs [0], roboManagers [0].spawnPoint.position, roboManagers [0].spawnPoint.rotation) as GameObject;
+		roboManagers [0].roboInstance = Instantiate (roboPrefabs [0], roboManagers [0].spawnPoint.position, roboManagers [0].spawnPoint.rotation);
 		roboManagers [0].playerRoboNumber = 1;
 		roboManagers [0].SetupPlayerRobo ();
 
 		for (int i = 1; i < roboManagers.Length; i++) 
 		{
-			roboManagers [i].roboInstance = Instantiate (roboPrefabs [i], roboManagers [i].spawnPoint.position, roboManagers [i].spawnPoint.rotation) as GameObject;
+			roboManagers [i].roboInstance = Instantiate (roboPrefabs [i], roboManagers [i].spawnPoint.position, roboManagers [i].spawnPoint.rotation);
 			roboManagers [i].playerRoboNumber = i + 1;
 			roboManagers [i].SetupAI (wayPointsForAI);			
 		}				
