@@ -88,8 +88,8 @@ public class BombController : MonoBehaviour {
 		if (other.CompareTag ("Player") && !RoboTriggerController.instance.bombPlanted &&
 			!RoboGameManager.instance.aiBombPlanted) {
 			RoboTriggerController.instance.bombCollected = true;
-			BombPlantButton playerController = other.GetComponentInChildren<BombPlantButton> ();
-			playerController.canPlant = true;
+			BombPlantButton plantButton = other.GetComponentInChildren<BombPlantButton> ();
+			plantButton.canPlant = true;
 			StartCoroutine (BombPickUp ()); 
 		} 
 		if (other.CompareTag ("RoboAI") || other.CompareTag ("RoboAIGS")) {

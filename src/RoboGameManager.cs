@@ -530,14 +530,14 @@ public class RoboGameManager : MonoBehaviour
 	
 	private bool OnlyPlayerAlive()
 	{
-		int robosKilled = 0;
+		int robosAlive = 0;
 		
 		for (int i = 1; i < roboManagers.Length; i++) 
 		{
 			if (roboManagers [i].roboInstance.activeSelf == true)			
-				robosKilled++;					
+				robosAlive++;					
 		}		
-		if (robosKilled == 0)
+		if (robosAlive == 0)
 			return true;
 		else return false;
 	}
