@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class DropPodController : MonoBehaviour {
+public class DropPodController : MonoBehaviour {
 	public AudioSource audioPickUp;
 	public Image ring1, ring2, ring3;
 	float effectTime = 0.33f;

@@ -5,7 +5,7 @@
  */
 using UnityEngine;
 
-public partial class PlayerColor : MonoBehaviour
+public class PlayerColor : MonoBehaviour
 {
     public PlayerColor()
     {

@@ -8,7 +8,7 @@
  */
 using UnityEngine;
 using UnityEngine.Networking;
-public partial class PlayerMovementNet : NetworkBehaviour
+public class PlayerMovementNet : NetworkBehaviour
 {
     public Vector3 MoveVector { get; set; }
     Vector3 leftJoystickInput, rightJoystickInput, dir;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-public partial class RoboController : MonoBehaviour {
+public class RoboController : MonoBehaviour {
 	public static RoboController instance;
 	public int roboNumber = 1;
 	public float moveSpeed = 6f;

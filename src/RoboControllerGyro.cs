@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-public partial class RoboControllerGyro : MonoBehaviour
+public class RoboControllerGyro : MonoBehaviour
 {
     public static RoboControllerGyro instance;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 [System.Serializable]
-public partial class RoboManager
+public class RoboManager
 {
 	[HideInInspector]public Transform spawnPoint;			
 

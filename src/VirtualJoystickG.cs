@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public partial class VirtualJoystickG : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerUpHandler   {
+public class VirtualJoystickG : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerUpHandler   {
 	public Image bgImage;
 	public Image joystickImage;
 	Vector3 inputVector;

@@ -7,7 +7,7 @@ using UnityEngine;
 namespace TELROLIX.Rules
 {
     [System.Serializable]
-    public partial class Team
+    public class Team
     {
         [SerializeField]
         protected string m_TeamName;

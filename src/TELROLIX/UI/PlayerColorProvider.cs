@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace TELROLIX.UI
 {
-    public partial class PlayerColorProvider : IColorProvider
+    public class PlayerColorProvider : IColorProvider
     {
         List<int> m_ColorsInUse;
         Color[] m_Colors;
